@@ -1,0 +1,6 @@
+public enum HeartStatus
+{
+    Empty = 0,
+    Half = 1,
+    Full = 2
+}

@@ -1,0 +1,5 @@
+public enum IframeSource
+{
+    None,
+    Damage
+}

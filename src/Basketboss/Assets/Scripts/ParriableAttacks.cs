@@ -1,0 +1,8 @@
+public enum ParriableAttacks
+{
+    None,
+    Crown,
+    MeleeCharge,
+    Charge,
+    Ball
+}
