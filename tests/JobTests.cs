@@ -116,6 +116,8 @@ public class JobTests
         Collider2D[] colliders = Of("Boss").GetComponentsInChildren<Collider2D>();
         Assert.Equal(new[] { "GroundCollider" }, colliders.Where(c => c.enabled).Select(c => c.gameObject.name));
         Assert.Equal(5, colliders.Length);
+        Run("wait 0.5");
+        Assert.Equal(Vector2.zero, Body("Boss").velocity);
         Assert.Contains("screens WinScreen", Run("Boss CallWinScreen"));
         Run("Boss BasketBossDeath");
         Assert.Null(GameObject.Find("Boss"));
@@ -132,7 +134,9 @@ public class JobTests
         string output = Run("wait 4.9");
         Assert.Empty(Attacks(output));
         Assert.Contains("stagger 0.00", output);
+        Assert.Equal(Vector2.zero, Body("Boss").velocity);
         Assert.Contains("stagger 1.00", Run("wait 0.2"));
+        Assert.Equal(-2f, Body("Boss").velocity.x);
     }
 
     [Fact]

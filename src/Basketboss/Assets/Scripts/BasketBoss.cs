@@ -107,7 +107,7 @@ public class BasketBoss : Enemy
             
             return;
         }
-        if(!bossAttacking && !isCharging)
+        if(!bossAttacking && !isCharging && !isStunned && !isDead)
 		{
             MoveTowards();
 		}
@@ -198,6 +198,7 @@ public class BasketBoss : Enemy
         healthBar.UpdateHealthBar(hp, maxHp);
         staggerBar.UpdateStagger(staggerHP, maxStaggerHP);
         isStunned = true;
+        bossrb.velocity = Vector2.zero;
         bossAnim.SetTrigger("isStunned");
         yield return new WaitForSeconds(5f);
         staggerHP = maxStaggerHP;
