@@ -1,15 +1,15 @@
-// A test a job of shared/jobs.md, then the rules they rest on, each on the example's "Game" scene driven as the start
-// drives it. The engine's state is static: the tests stay in this one class, which xunit runs one at a time.
+// A test for each thing the game offers, then the rules they rest on, each on the example's "Game" scene driven as the
+// start drives it. The engine's state is static: the tests stay in this one class, which xunit runs one at a time.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
     static readonly string[] attacks = { "ChargeAttack", "CrownAttack", "MeleeCharge", "ShootAttack", "SpecialAttack" };
 
-    public JobTests()
+    public GameTests()
     {
         Time.timeScale = 1f;
         Program.Start();
